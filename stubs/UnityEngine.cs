@@ -28,7 +28,7 @@ namespace UnityEngine
 		}
 
 		public void Call(string methodName, params object[] args) {
-			JavaVM.Invoke(javaObject, javaObject.GetType(), methodName, args, BindingFlags.Public | BindingFlags.Instance);
+			Call<object>(methodName, args);
 		}
 
 		public T Call<T>(string methodName, params object[] args) {
@@ -53,7 +53,7 @@ namespace UnityEngine
 		}
 
 		public void CallStatic(string methodName, params object[] args) {
-			JavaVM.Invoke(null, type, methodName, args, BindingFlags.Public | BindingFlags.Static);
+			CallStatic<object>(methodName, args);
 		}
 
 		public T CallStatic<T>(string methodName, params object[] args) {
@@ -71,10 +71,9 @@ namespace UnityEngine
 
 	public class AndroidJavaProxy
 	{
-		public readonly Type javaInterface;
-
+		// The Java interface must exist, as on a device.
 		public AndroidJavaProxy(string javaInterface) {
-			this.javaInterface = JavaVM.FindClass(javaInterface);
+			JavaVM.FindClass(javaInterface);
 		}
 
 		// Java calls the proxy: the proxy's own method of that name runs, private ones included.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using android.app;
@@ -35,7 +36,7 @@ namespace Briribex.Tests
 		// Runs every view command of a native or rectangle ad, and notes the view after each.
 		public static List<string> ViewCommands(dynamic ad, Activity activity) {
 			var states = new List<string>();
-			System.Action note = () => {
+			Action note = () => {
 				View v = activity.contentViews.Count == 1 ? activity.contentViews[0] : null;
 				states.Add(v == null ? "off" : v.x + "," + v.y + " " + v.width + "x" + v.height + " g" + v.gravity);
 			};
@@ -168,6 +169,18 @@ namespace Briribex.Tests
 			LoadsAndPlays(new AdfInterstitial(Game.NewActivity(out _), "inter-1"), "inter-1");
 		}
 
+		static void LoadsPlaysAndShowsItsView(dynamic ad, Activity activity, Func<AndroidJavaObject> getView, Action release) {
+			ad.Start();
+			ad.Load();
+			Assert.True(ad.IsPrepared());
+			ad.Play();
+			Assert.Equal(Game.ViewStates, Game.ViewCommands(ad, activity));
+			getView().Call("performClick");
+			release();
+			Assert.Empty(activity.contentViews);
+			Assert.Null(getView());
+		}
+
 		[Fact]
 		public void NativeAdLoadsPlaysAndShowsItsView() {
 			BriribexSdk.network = jp.briribex.sdk.AdNetwork.APPLOVIN;
@@ -178,15 +191,7 @@ namespace Briribex.Tests
 			ad.playEvents.OnStart += id => seen.Add("start " + id);
 			ad.playEvents.OnFinish += (id, isVideoAd) => seen.Add("finish " + id + " " + isVideoAd);
 			ad.playEvents.OnClicked += id => seen.Add("clicked " + id);
-			ad.Start();
-			ad.Load();
-			Assert.True(ad.IsPrepared());
-			ad.Play();
-			Assert.Equal(Game.ViewStates, Game.ViewCommands(ad, activity));
-			ad.GetNativeAdView().Call("performClick");
-			ad.ReleaseNativeAdView();
-			Assert.Empty(activity.contentViews);
-			Assert.Null(ad.GetNativeAdView());
+			LoadsPlaysAndShowsItsView(ad, activity, ad.GetNativeAdView, ad.ReleaseNativeAdView);
 			Assert.Equal(new[] { "loaded native-1 AppLovin applovin Ad for native-1 / Served by APPLOVIN", "start native-1", "finish native-1 True", "clicked native-1" }, seen);
 
 			new AdfNativeAd(act, "native-2", 640, 360).OverlayOnActivity();
@@ -203,15 +208,7 @@ namespace Briribex.Tests
 			ad.playEvents.OnStart += id => seen.Add("start " + id);
 			ad.playEvents.OnFinish += (id, isVideoAd) => seen.Add("finish " + id + " " + isVideoAd);
 			ad.playEvents.OnClicked += id => seen.Add("clicked " + id);
-			ad.Start();
-			ad.Load();
-			Assert.True(ad.IsPrepared());
-			ad.Play();
-			Assert.Equal(Game.ViewStates, Game.ViewCommands(ad, activity));
-			ad.GetRectangleView().Call("performClick");
-			ad.ReleaseRectangleView();
-			Assert.Empty(activity.contentViews);
-			Assert.Null(ad.GetRectangleView());
+			LoadsPlaysAndShowsItsView(ad, activity, ad.GetRectangleView, ad.ReleaseRectangleView);
 			Assert.Equal(new[] { "loaded rect-1 UnityAds unityads Ad for rect-1 / Served by UNITYADS", "start rect-1", "finish rect-1 True", "clicked rect-1" }, seen);
 		}
 
