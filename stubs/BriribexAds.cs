@@ -7,11 +7,26 @@ using UnityEngine;
 
 namespace jp.briribex.sdk
 {
-	public class MovieAd
+	// What every ad has: its prepared state, and the activity's lifecycle that it follows.
+	public class Ad
+	{
+		protected bool prepared, running = true;
+
+		public bool isPrepared() {
+			return prepared;
+		}
+
+		public void onStart() { running = true; }
+		public void onResume() { running = true; }
+		public void onPause() { running = false; }
+		public void onStop() { running = false; }
+		public void onDestroy() { running = false; }
+	}
+
+	public class MovieAd : Ad
 	{
 		protected AndroidJavaProxy listener;
 		private readonly string appId;
-		private bool prepared, running = true;
 
 		protected MovieAd(string appId, Activity activity) {
 			this.appId = appId;
@@ -26,10 +41,6 @@ namespace jp.briribex.sdk
 			BriribexSdk.Notify(listener, "onPrepareSuccess");
 		}
 
-		public bool isPrepared() {
-			return prepared;
-		}
-
 		public void play() {
 			BriribexMovieData data = new BriribexMovieData(appId);
 			if (!prepared || !running) {
@@ -41,12 +52,6 @@ namespace jp.briribex.sdk
 			BriribexSdk.Notify(listener, "onFinishedPlaying", data);
 			BriribexSdk.Notify(listener, "onAdClose", data);
 		}
-
-		public void onStart() { running = true; }
-		public void onResume() { running = true; }
-		public void onPause() { running = false; }
-		public void onStop() { running = false; }
-		public void onDestroy() { running = false; }
 	}
 
 	public class BriribexMovieReward : MovieAd
@@ -67,7 +72,7 @@ namespace jp.briribex.sdk
 		}
 	}
 
-	public class ViewAd
+	public class ViewAd : Ad
 	{
 		// The prefix of the listeners' method names: "NativeAd" or "Rectangle".
 		private readonly string kind;
@@ -75,7 +80,6 @@ namespace jp.briribex.sdk
 		private readonly string appId;
 		protected AndroidJavaProxy loadListener, videoListener;
 		protected View view;
-		private bool prepared, running = true;
 
 		protected ViewAd(string kind, Activity activity, string appId, int width, int height) {
 			this.kind = kind;
@@ -95,10 +99,6 @@ namespace jp.briribex.sdk
 			BriribexSdk.Notify(loadListener, "on" + kind + "LoadFinish", new BriribexAdInfo(appId), appId);
 		}
 
-		public bool isPrepared() {
-			return prepared;
-		}
-
 		public void play() {
 			if (!prepared || !running) {
 				BriribexError error = new BriribexError(BriribexError.NOT_READY, "ad is not prepared or not running");
@@ -110,11 +110,6 @@ namespace jp.briribex.sdk
 		}
 
 		public void pause() { running = false; }
-		public void onStart() { running = true; }
-		public void onResume() { running = true; }
-		public void onPause() { running = false; }
-		public void onStop() { running = false; }
-		public void onDestroy() { running = false; }
 
 		public void changeAdSize(int width, int height) {
 			view.width = width;
