@@ -28,8 +28,7 @@ namespace Briribex
 		{
 			if (raw != null) {
 				try {
-					AndroidJavaObject tmpAdNetwork = AdfAndroidBridge.Call<AndroidJavaObject>(raw, "getAdNetwork");
-					adnetwork = AdfEnum.AdNetworkFromJava(tmpAdNetwork);
+					adnetwork = AdfEnum.AdNetworkFromJava(AdfAndroidBridge.Call<AndroidJavaObject>(raw, "getAdNetwork"));
 					adnetworkKey = AdfAndroidBridge.Call<string>(raw, "getAdNetworkKey");
 					title = AdfAndroidBridge.Call<string>(raw, "getTitle");
 					description = AdfAndroidBridge.Call<string>(raw, "getDescription");

@@ -34,8 +34,7 @@ namespace Briribex
                 return;
             }
             try {
-                var jwAdNetwork = AdfAndroidBridge.Call<AndroidJavaObject>(raw, "getAdNetwork");
-                adnetwork = AdfEnum.AdNetworkFromJava(jwAdNetwork);
+                adnetwork = AdfEnum.AdNetworkFromJava(AdfAndroidBridge.Call<AndroidJavaObject>(raw, "getAdNetwork"));
                 adnetworkKey = AdfAndroidBridge.Call<string>(raw, "getAdNetworkKey");
                 title = AdfAndroidBridge.Call<string>(raw, "getTitle");
                 description = AdfAndroidBridge.Call<string>(raw, "getDescription");

@@ -116,8 +116,7 @@ namespace Briribex
         /// <returns>The user gender.</returns>
         public static AdfEnum.Gender GetUserGender()
         {
-            AndroidJavaObject jwGender = AdfAndroidBridge.BriribexSdkCall<AndroidJavaObject>("getUserGender");
-            return AdfEnum.GenderFromJava(jwGender);
+            return AdfEnum.GenderFromJava(AdfAndroidBridge.BriribexSdkCall<AndroidJavaObject>("getUserGender"));
         }
 
         /// <summary>
